@@ -1,0 +1,10 @@
+namespace WelneVio
+{
+    class Program
+    {
+        static void Main()
+        {
+            CommandHandler.Commands();
+        }
+    }
+}
