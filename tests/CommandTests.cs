@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -8,12 +9,21 @@ namespace WelneVio.Tests
     public class CommandTests
     {
         // Starts the built console as a user does, types the lines and an exit, and reads all it printed.
-        static string Run(string typed)
+        static string Run(string typed, bool withStandIn = false)
         {
             ProcessStartInfo start = new ProcessStartInfo("dotnet");
             start.ArgumentList.Add(typeof(CommandHandler).Assembly.Location);
             start.RedirectStandardInput = true;
             start.RedirectStandardOutput = true;
+            if (withStandIn)
+            {
+                string dir = AppContext.BaseDirectory;
+                while (!Directory.Exists(Path.Combine(dir, "stubs")))
+                {
+                    dir = Path.GetDirectoryName(dir);
+                }
+                start.Environment["PATH"] = Path.Combine(dir, "stubs") + ":" + start.Environment["PATH"];
+            }
             Process process = Process.Start(start);
             process.StandardInput.Write(typed + "exit\n\n");
             process.StandardInput.Close();
@@ -60,6 +70,26 @@ namespace WelneVio.Tests
         public void ShutdownWaitsForEnterThenEndsWithItsExitCode()
         {
             AssertAnswers("shutdown\n\nabout\n");
+        }
+
+        [Fact]
+        public void WebsiteHandsItsAddressToTheBrowser()
+        {
+            string output = Run("website\n", true);
+            Assert.Contains(" : Lauching Default Webbrowser (IE)\n", output);
+            Assert.Contains("\niexplore.exe: http://northwind.example\n", output);
+        }
+
+        [Fact]
+        public void SupportHandsItsAddressToTheBrowserWithoutScheme()
+        {
+            Assert.Contains("\niexplore.exe: support.northwind.example\n", Run("support\n", true));
+        }
+
+        [Fact]
+        public void WebsiteWithoutBrowserFailsQuietlyAndTheLoopGoesOn()
+        {
+            AssertAnswers("website\nabout\n", "Lauching Default Webbrowser (IE)", "This server is made by Northwind Labs.", "This Server is not for selling.");
         }
     }
 }
