@@ -7,18 +7,10 @@ namespace WelneVio
         public static string LogDate;
         public static string LogTime;
 
-        /// <summary>
-        /// Runs once on first use, so every logged line carries the startup time and date, not the
-        /// time of that line.
-        /// </summary>
-        static Logging()
+        public static void LogLine(string texts)
         {
             LogDate = DateTime.Now.ToShortDateString();
             LogTime = DateTime.Now.ToShortTimeString();
-        }
-
-        public static void LogLine(string texts)
-        {
             // Set on every call, and the console stays green afterwards for any other output.
             Console.ForegroundColor = ConsoleColor.Green;
             Console.WriteLine(LogTime + " " + LogDate + " : " + texts);

@@ -91,5 +91,16 @@ namespace WelneVio.Tests
         {
             AssertAnswers("website\nabout\n", "Lauching Default Webbrowser (IE)", "This server is made by Northwind Labs.", "This Server is not for selling.");
         }
+
+        [Fact]
+        public void LogLineStampsTheTimeOfThatLine()
+        {
+            StringWriter writer = new StringWriter();
+            Console.SetOut(writer);
+            Logging.LogTime = "stale";
+            Logging.LogLine("text");
+            Assert.DoesNotContain("stale", writer.ToString());
+            Assert.EndsWith(" : text" + Environment.NewLine, writer.ToString());
+        }
     }
 }
