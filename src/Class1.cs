@@ -23,10 +23,10 @@ namespace WelneVio
             // Never returns; the only way out is the Environment.Exit call below.
             while (true)
             {
-                string strCmd = Console.ReadLine();
+                string strCmd = Console.ReadLine() ?? "exit";
                 // Only the first space-separated word picks the command, matched case-sensitively;
                 // further words are ignored. An empty line gives a single empty word and falls to
-                // the default notice.
+                // the default notice. The end of input counts as exit.
                 string[] strSplit = strCmd.Split(' ');
                 switch (strSplit[0])
                 {

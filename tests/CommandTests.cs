@@ -9,7 +9,7 @@ namespace WelneVio.Tests
     public class CommandTests
     {
         // Starts the built console as a user does, types the lines and an exit, and reads all it printed.
-        static string Run(string typed, bool withStandIn = false)
+        static string Run(string typed, bool withStandIn = false, string ending = "exit\n\n")
         {
             ProcessStartInfo start = new ProcessStartInfo("dotnet");
             start.ArgumentList.Add(typeof(CommandHandler).Assembly.Location);
@@ -25,7 +25,7 @@ namespace WelneVio.Tests
                 start.Environment["PATH"] = Path.Combine(dir, "stubs") + ":" + start.Environment["PATH"];
             }
             Process process = Process.Start(start);
-            process.StandardInput.Write(typed + "exit\n\n");
+            process.StandardInput.Write(typed + ending);
             process.StandardInput.Close();
             string output = process.StandardOutput.ReadToEnd();
             process.WaitForExit();
@@ -70,6 +70,12 @@ namespace WelneVio.Tests
         public void ShutdownWaitsForEnterThenEndsWithItsExitCode()
         {
             AssertAnswers("shutdown\n\nabout\n");
+        }
+
+        [Fact]
+        public void EndOfInputShutsDownLikeExit()
+        {
+            Assert.EndsWith(" : Press Enter to Shutdown..\n", Run("", ending: ""));
         }
 
         [Fact]
